@@ -1,0 +1,55 @@
+using UnityEngine;
+using System.Collections;
+
+public class ShotgunPlane : MonoBehaviour {
+	private Transform myTransform;
+	
+	float Ttime;
+	
+	public int dmg;
+	
+	private Color mr;
+	private Vector3 lastPos = Vector3.zero;
+	public float hitDist = 0.5f;
+	// Use this for initialization
+	void Start () {
+			myTransform = transform;
+			lastPos = myTransform.position;
+			
+			mr = GetComponent<MeshRenderer>().material.color;
+			mr.a = 1;
+	}
+	
+	void OnTriggerEnter( Collider c)
+	{
+		Debug.Log("in");
+		if( c.transform.root.gameObject.tag == "Enemy" )
+		{
+			c.GetComponent<Enemy_S>().ApplyDamage(dmg);
+		}
+	}
+	
+	IEnumerator FadeOut() {
+		
+		while( mr.a > 0)
+		{
+			mr.a -= 0.1f;
+			yield return new WaitForSeconds( 0.1f );
+		}
+		
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	}
+	
+	bool Dist2D( Vector3 pos1, Vector3 pos2 )
+	{
+		float dist = Vector2.Distance( new Vector2( pos1.x, pos1.z ), new Vector2( pos2.x, pos2.z ) );
+	
+		if( dist < hitDist )
+			return true;
+		return false;
+	}
+}
