@@ -3,7 +3,7 @@ using System;
 using System.Collections;
 
 public class HighScores : MonoBehaviour {
-	string url = "http://203.0.113.10/scores/highnoon.php";
+	public string url = "http://203.0.113.10/scores/highnoon.php";
 	string playerName = "Player Name";
 	string playerScore = "0";
 	
