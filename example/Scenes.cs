@@ -133,7 +133,7 @@ public static class Scenes {
 		for (int i = 0; i < 6; i++) {
 			var en = Obj("Enemy" + i, "Enemy");
 			var e = en.AddComponent<Enemy_S>();
-			e.xmin = -1.2f; e.xmax = 1.2f; e.ymin = -0.8f; e.ymax = 0.2f;
+			e.xmin = -0.9f; e.xmax = 0.9f; e.ymin = -0.8f; e.ymax = 0.2f;
 			var body = Obj("EnemyS", "Untagged", en);
 			body.AddComponent<MeshRenderer>();
 			body.AddComponent<BoxCollider>();

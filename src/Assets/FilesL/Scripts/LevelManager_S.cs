@@ -306,8 +306,8 @@ public class LevelManager_S : MonoBehaviour {
                             }
                             else if (selectedWeapon == 3)
                             {
-                            
-                            
+                                GameObject grenade = Instantiate(Resources.Load("grenade")) as GameObject;
+                                grenade.transform.position = hit.point;
                             }
 					
 					
@@ -468,7 +468,9 @@ public class LevelManager_S : MonoBehaviour {
 	}
 	public void NewGame()
 	{
-		level = 1;
+		level = 0;
+		health = 100;
+		kills = 0;
         
 		sl.UpdateLevel(level);
 		
@@ -497,6 +499,10 @@ public class LevelManager_S : MonoBehaviour {
         {
             Redraw();
         }
+        if( mode == STATE_RESTART )
+        {
+            NewGame();
+        }
 	}
 	
 	/// <summary>
@@ -522,6 +528,8 @@ public class LevelManager_S : MonoBehaviour {
 	public bool EnemyKilled()
 	{
 		enemies_left--;
+		kills++;
+		AddScore( 100 * level );
 		
 		bool stop = true;
 		if( enemies_left < 6 )

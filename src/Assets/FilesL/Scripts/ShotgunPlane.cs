@@ -25,7 +25,7 @@ public class ShotgunPlane : MonoBehaviour {
 		Debug.Log("in");
 		if( c.transform.root.gameObject.tag == "Enemy" )
 		{
-			c.GetComponent<Enemy_S>().ApplyDamage(dmg);
+			c.transform.root.GetComponent<Enemy_S>().ApplyDamage(dmg);
 		}
 	}
 	
