@@ -91,6 +91,12 @@ public class LevelManagerNEW : MonoBehaviour {
 		myScore = currentScore = 0;
 		level = 1;
 		
+		windowStartTimes = new List<float>();
+		for(int i=0; i<numWindows; i++) {
+			windowStates.Add(STATE_CLOSED);
+			windowStartTimes.Add(0f);
+		}
+		
 		mSoundManager = GetComponent<SoundManager>();
 		
 		// set timers
