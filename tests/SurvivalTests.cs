@@ -101,6 +101,7 @@ public class SurvivalTests {
 			Assert.True(lm.TouchDown());
 			lm.ammo[ammo] = 0;
 		}
+		e.health = 1000; // a tap on a weapon's button also fires the weapon held
 		Tap(e);
 		Assert.Equal(1000, e.health);
 
@@ -109,15 +110,15 @@ public class SurvivalTests {
 		Tap(e, 0.5f);
 		Assert.True(e.health <= 1000 - 2 * 6);
 
-		e.health = 1000;
 		Driver.Click(410, 130);
 		lm.ammo[1] = 5;
+		e.health = 1000;
 		Tap(e);
 		Assert.Equal(1000 - 15 - 15, e.health); // the shot, and the plane that it throws
 
-		e.health = 1000;
 		Driver.Click(430, 130);
 		lm.ammo[2] = 3;
+		e.health = 1000;
 		Tap(e);
 		Assert.NotNull(GameObject.Find("grenade(Clone)"));
 		Assert.Equal(1000 - 60, e.health);

@@ -26,7 +26,7 @@ namespace UnityEngine {
 
 	public enum KeyCode { Escape, Menu }
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Stationary }
 
 	public struct Touch {
 		public TouchPhase phase;

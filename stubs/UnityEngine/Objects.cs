@@ -60,7 +60,6 @@ namespace UnityEngine {
 		public bool enabled = true;
 		public override string name { get => gameObject.name; set => gameObject.name = value; }
 		public Transform transform => gameObject.transform;
-		public string tag => gameObject.tag;
 		public bool active { get => gameObject.active; set => gameObject.active = value; }
 		public Renderer renderer => gameObject.renderer;
 		public AudioSource audio => GetComponent<AudioSource>();
