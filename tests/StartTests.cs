@@ -47,6 +47,8 @@ public class StartTests {
 	[Fact]
 	public void OneGameManagerKeepsTheNameAndShowsTheBanner() {
 		PlayerPrefs.SetString("Player Name", "Wyatt");
+		AdMobUnityPlugin.HideAds();
+		AdMobUnityPlugin.size = null;
 		Driver.Start("splash");
 		Driver.Click(400, 96);
 		Driver.Wait(0.5f);

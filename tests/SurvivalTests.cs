@@ -36,6 +36,7 @@ public class SurvivalTests {
 	[Fact]
 	public void ALevelStartsWithATapAndTheEnemiesWalkInAndFire() {
 		StartLevel();
+		Assert.Equal("gui/1", GameObject.Find("Level GUI2").renderer.material.mainTexture.name);
 		foreach (var e in lm.mEnemies) Assert.InRange(Camera.main.WorldToScreenPoint(e.transform.position).x, 0, Screen.width);
 		Setup.Until(() => !Driver.Shows("<3: 100"));
 		Assert.True(Driver.Shows("ct: "));

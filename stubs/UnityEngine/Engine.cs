@@ -48,6 +48,7 @@ namespace UnityEngine {
 			if (index < 0) throw new ArgumentException("no scene " + name);
 			foreach (var g in objects.Where(g => !g.transform.root.gameObject.kept).ToList()) Remove(g);
 			var survivors = objects.ToList();
+			gui.Clear();
 			Application.loadedLevelName = name;
 			Time.timeSinceLevelLoad = 0;
 			RenderSettings.fog = false; // each scene brings its own render settings
