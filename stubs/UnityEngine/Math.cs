@@ -82,6 +82,6 @@ namespace UnityEngine {
 		static System.Random rnd = new System.Random();
 		public static void InitState(int seed) { rnd = new System.Random(seed); }
 		public static int Range(int min, int max) => max > min ? min + rnd.Next(max - min) : min;
-		public static float Range(float min, float max) => min + (float)rnd.NextDouble() * (max - min);
+		public static float Range(float min, float max) => min + (float)(rnd.Next(int.MaxValue) / (double)(int.MaxValue - 1)) * (max - min);
 	}
 }
