@@ -2,6 +2,7 @@
 // and prints the last frame after each: wait S, click X Y, hold X Y S, key NAME, type TEXT, objects.
 using System;
 using System.Globalization;
+using System.Linq;
 using UnityEngine;
 
 CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
@@ -12,7 +13,10 @@ while ((line = Console.ReadLine()) != null) {
 	string[] w = line.Trim().Split(' ');
 	Engine.sounds.Clear();
 	float F(int i) => float.Parse(w[i], CultureInfo.InvariantCulture);
-	switch (w[0]) {
+	int need = w[0] switch { "wait" or "key" => 2, "click" => 3, "hold" => 4, _ => 1 };
+	bool ok = w.Length >= need && w.Skip(1).Take(need - 1).All(a => w[0] == "key"
+		? Enum.TryParse<KeyCode>(a, out _) : float.TryParse(a, NumberStyles.Float, CultureInfo.InvariantCulture, out _));
+	switch (ok ? w[0] : "") {
 	case "wait": Driver.Wait(F(1)); break;
 	case "click": Driver.Click(F(1), F(2)); break;
 	case "hold": Driver.Hold(F(1), F(2), F(3)); break;

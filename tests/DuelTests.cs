@@ -33,6 +33,7 @@ public class DuelTests {
 	[Fact]
 	public void ATapOnTheEnemyAfterFireKillsHimAndScores() {
 		Ready();
+		Assert.Equal(1, AudioListener.volume);
 		Setup.Until(() => lm.mMode == LevelManager.STATE_HIGHNOON);
 		Assert.Contains("SoundManager.sounds[1]", Engine.sounds);
 		Setup.Until(() => lm.mMode == LevelManager.STATE_LISTEN);
@@ -155,6 +156,12 @@ public class DuelTests {
 		lm.unpause();
 		Assert.Equal(LevelManager.STATE_NEXTROUND, lm.mMode);
 		Assert.Equal(1, Time.timeScale);
+		Setup.Until(() => lm.mMode == LevelManager.STATE_HIGHNOON);
+		Driver.Wait(0.2f);
+		float stareDown = (float)Setup.Get(lm, "currentTime");
+		lm.pause();
+		lm.unpause();
+		Assert.Equal(stareDown, (float)Setup.Get(lm, "currentTime"));
 	}
 
 	[Fact]

@@ -50,7 +50,7 @@ public class HighScoresTests : IDisposable {
 
 	[Fact]
 	public void APendingScoreIsUploadedOnceWithItsNameEncodedAndDecodedBack() {
-		const string name = "Jo Bo! $&,.?";
+		const string name = "Jo Bo! $&,.? #1+=50% é";
 		Driver.Start("splash");
 		var gm = GameObject.FindWithTag("GameManager").GetComponent<GameManager>();
 		gm.SetInfo(1234, 5, name);

@@ -118,8 +118,8 @@ public class StartTests {
 		var p = new Poisson(2, 10, 1, 5);
 		for (int i = 0; i < 50; i++) {
 			float[] pt = p.GetPt(0.01f);
-			Assert.InRange(pt[0], 2, 10);
-			Assert.InRange(pt[3], 1, 5);
+			Assert.InRange(pt[0], 2.5f, 9.5f); // at least half a picture inside the area
+			Assert.InRange(pt[3], 2, 4);
 			Assert.Equal(1f, pt[2] - pt[0], 3);
 			Assert.Equal(2f, pt[1] - pt[3], 3);
 		}

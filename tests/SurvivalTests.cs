@@ -100,7 +100,7 @@ public class SurvivalTests {
 			Assert.False(lm.TouchDown());
 			lm.ammo[ammo] = 1;
 			Assert.True(lm.TouchDown());
-			lm.ammo[ammo] = 0;
+			Assert.False(lm.TouchDown()); // the shot spent the last of its ammo
 		}
 		e.health = 1000; // a tap on a weapon's button also fires the weapon held
 		Tap(e);
@@ -110,12 +110,15 @@ public class SurvivalTests {
 		lm.ammo[0] = 20;
 		Tap(e, 0.5f);
 		Assert.True(e.health <= 1000 - 2 * 6);
+		Assert.Equal(20 - (1000 - e.health) / 6, lm.ammo[0]);
 
 		Driver.Click(410, 130);
 		lm.ammo[1] = 5;
 		e.health = 1000;
 		Tap(e);
 		Assert.Equal(1000 - 15 - 15, e.health); // the shot, and the plane that it throws
+		Driver.Wait(1.2f);
+		Assert.False(lm.shotgunPlane.gameObject.active); // faded out
 
 		Driver.Click(430, 130);
 		lm.ammo[2] = 3;
@@ -178,11 +181,14 @@ public class SurvivalTests {
 	[Fact]
 	public void PauseAndUnpauseByCallFreezeAndRestoreTheState() {
 		StartLevel();
+		Driver.Wait(0.5f);
+		float time = (float)Setup.Get(lm, "currentTime");
 		lm.pause();
 		Assert.Equal(LevelManager_S.STATE_PAUSE, lm.mMode);
 		Assert.Equal(0, Time.timeScale);
 		lm.unpause();
 		Assert.Equal(LevelManager_S.STATE_HIGHNOON, lm.mMode);
 		Assert.Equal(1, Time.timeScale);
+		Assert.Equal(time, (float)Setup.Get(lm, "currentTime"));
 	}
 }

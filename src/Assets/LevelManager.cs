@@ -294,7 +294,7 @@ public class LevelManager : MonoBehaviour {
 			
 			if(GUI.Button(new Rect (0, (Screen.height*0.50f)+0, Screen.width/2, Screen.width*0.17f), string.Empty, gt )) 
 			{
-        		Application.LoadLevel("splash");
+        		LoadLevel("splash");
 		    }
 		    
 		    if(GUI.Button(new Rect (Screen.width/2, (Screen.height*0.50f)+0, Screen.width/2, Screen.width*0.17f), string.Empty, gt )) 
@@ -412,7 +412,7 @@ public class LevelManager : MonoBehaviour {
 				GUI.DrawTexture(new Rect(Screen.width*0.05f, Screen.height*0.5f, Screen.width*0.4f, Screen.width*0.17f),textures[18], ScaleMode.StretchToFill);
 				if(GUI.Button(new Rect (0, (Screen.height*0.50f)+0, Screen.width/2, Screen.width*0.17f), string.Empty, gt )) 
 				{
-        			Application.LoadLevel("splash");
+        			LoadLevel("splash");
 		    	}
 		    
 		    	if(myScore > 0)
@@ -502,7 +502,7 @@ public class LevelManager : MonoBehaviour {
 		  
 		  if(myScore > currentScore)
 		  {
-		    currentScore = myScore;
+		    myScore = currentScore;
 		  }
 		}
 		
@@ -909,7 +909,8 @@ public class LevelManager : MonoBehaviour {
 			{
 				
 				lastState = mMode;
-				setState(STATE_PAUSE);
+				mMode = STATE_PAUSE; // not setState: the round's time and setup stay as they are
+				en.mMode = mMode;
 				Time.timeScale = 0;
 			}
 		
@@ -921,6 +922,7 @@ public class LevelManager : MonoBehaviour {
 			Time.timeScale = 1;
 			mLastTime = Time.time + 0.1f;
 			
-			setState(lastState);
+			mMode = lastState;
+			en.mMode = mMode;
 	}
 }

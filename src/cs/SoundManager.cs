@@ -19,7 +19,7 @@ public class SoundManager : MonoBehaviour {
 
 	public void SoundOff(bool x) {
 		if(x == true) {
-			AudioListener.volume = 100;
+			AudioListener.volume = 1;
 		} else {
 			AudioListener.volume = 0;
 		}

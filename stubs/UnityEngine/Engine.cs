@@ -63,7 +63,7 @@ namespace UnityEngine {
 			Time.time += Time.deltaTime;
 			Time.timeSinceLevelLoad += Time.deltaTime;
 			foreach (var b in Behaviours(objects.ToList()))
-				if (!b.awoken) { b.awoken = true; Send(b, "Awake"); }
+				if (!b.awoken) { b.awoken = true; Send(b, "Awake"); Send(b, "OnEnable"); }
 			foreach (var b in Behaviours(objects.ToList()))
 				if (!b.started) { b.started = true; Send(b, "Start"); }
 			foreach (var b in Behaviours(objects.ToList()))
@@ -88,6 +88,12 @@ namespace UnityEngine {
 			}
 			down = false;
 			keys.Clear();
+		}
+
+		// An awoken object that comes back to life hears OnEnable at once (a new one, after its Awake).
+		internal static void Enable(GameObject g) {
+			foreach (var b in Behaviours(new List<GameObject> { g }))
+				if (b.awoken) Send(b, "OnEnable");
 		}
 
 		internal static IEnumerable<GameObject> Active() => objects.Where(g => g.active);

@@ -33,7 +33,7 @@ namespace UnityEngine {
 
 		public bool active {
 			get => self && (transform.parent == null || transform.parent.gameObject.active);
-			set => self = value;
+			set { bool was = self; self = value; if (value && !was) Engine.Enable(this); }
 		}
 
 		public Renderer renderer => GetComponent<Renderer>();

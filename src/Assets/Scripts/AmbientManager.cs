@@ -32,7 +32,7 @@ public class AmbientManager : MonoBehaviour {
 				}
 				clone.transform.localScale = new Vector3(clone.transform.localScale.x*(((s-25)/100f)+1),clone.transform.localScale.y*(((s-25)/100f)+1),clone.transform.localScale.z);
 				
-				if(rand==0.3){
+				if(s>(50+5)){
 					clone.transform.position = new Vector3(0.82f,(s/100f) * -0.9f,y); //FLIP
 				
 				}

@@ -53,13 +53,7 @@ public class GameManager : MonoBehaviour {
 		return lvl;
 	}
 	public void UpdateInfo(string name){ //allow to change name
-		name = name.Replace("%20"," ");
-		name = name.Replace("%21","!");
-		name = name.Replace("%24","$");
-		name = name.Replace("%26","&");
-		name = name.Replace("%2C",",");
-		name = name.Replace("%2E",".");
-		name = name.Replace("%3F","?");
+		name = System.Uri.UnescapeDataString(name);
 	
 		if(name != pl_name){ // name changed
 			//Change PrefName

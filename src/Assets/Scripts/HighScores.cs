@@ -101,12 +101,14 @@ public class HighScores : MonoBehaviour {
 	}
 	private IEnumerator getScore(){
 		isLoading = true;
+		bool local = isLocal;
 		string my_url = url+"?method=retrieve";
 		if(isLocal){
 			my_url+="&id="+SystemInfo.deviceUniqueIdentifier;
 		}
 		WWW w = new WWW(my_url);
 		yield return w;
+		if(local != isLocal) yield break; //scale changed while loading: a newer download shows
 		if(w.error != null){
 			Debug.Log("ERROR "+w.error);
 			hsData="Could not\t connect\tto\tserver\n"; //last name doesn't have \t
@@ -118,14 +120,8 @@ public class HighScores : MonoBehaviour {
 	}
 	private IEnumerator uploadScore(){
 		isLoading = true;
-		nm= nm.Replace(" ","%20");
-		nm= nm.Replace("!","%21");
-		nm= nm.Replace("$","%24");
-		nm= nm.Replace("&","%26");
-		nm= nm.Replace(",","%2C");
-		nm= nm.Replace(".","%2E");
-		nm= nm.Replace("?","%3F");
-		//Encode Spaces
+		nm= Uri.EscapeDataString(nm);
+		//Encode the name for the url
 		string my_url = url+"?method=add&score="+sc+"&lvl="+lv+"&name="+nm+"&id="+SystemInfo.deviceUniqueIdentifier;
 		Debug.Log(my_url);
 		WWW w = new WWW(my_url);
@@ -133,8 +129,9 @@ public class HighScores : MonoBehaviour {
 		if(w.error != null){
 			Debug.Log("ERROR "+w.error);
 			hsData="Could not\t connect\tto\tserver\n";
+		}else{
+			GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>().UpdateInfo(nm); //for Rename Change
 		}
-		GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>().UpdateInfo(nm); //for Rename Change
 		viewmode = true;
 		isLocal = true;
 		StartCoroutine(getScore());

@@ -370,6 +370,7 @@ public class LevelManager_S : MonoBehaviour {
 				if( ammo[0] > 0 )
 				{
 					mSoundManager.RifleShot();
+					ammo[0]--;
 					return true;
 				}
 				else
@@ -381,6 +382,7 @@ public class LevelManager_S : MonoBehaviour {
 				if( ammo[1] > 0 )
 				{
 					mSoundManager.ShotgunShot();
+					ammo[1]--;
 					return true;
 				}
 				else
@@ -393,6 +395,7 @@ public class LevelManager_S : MonoBehaviour {
 				if( ammo[2] > 0 )
 				{
 					mSoundManager.DynaShot();
+					ammo[2]--;
 					return true;
 				}
 				else
@@ -410,6 +413,7 @@ public class LevelManager_S : MonoBehaviour {
 	{
 		if( selectedWeapon == 1 && ammo[0] >0 )
 		{
+				ammo[0]--;
 				return true;
 		}
 		
@@ -470,7 +474,9 @@ public class LevelManager_S : MonoBehaviour {
 	{
 		level = 0;
 		health = 100;
+		armor = 0;
 		kills = 0;
+		ammo = new int[3];
         
 		sl.UpdateLevel(level);
 		
@@ -555,7 +561,8 @@ public class LevelManager_S : MonoBehaviour {
         if (this.mMode != LevelManager_S.STATE_PAUSE)
         {
             this.lastState = this.mMode;
-            this.setState(LevelManager_S.STATE_PAUSE);
+            this.mMode = LevelManager_S.STATE_PAUSE; // not setState: the round's time and setup stay as they are
+            foreach( Enemy_S e in mEnemies ) e.setState( mMode );
             Time.timeScale = 0;
         } 
     }
@@ -564,6 +571,7 @@ public class LevelManager_S : MonoBehaviour {
     {
         Time.timeScale = 1f;
         this.mLastTime = Time.time + 0.1f;
-        setState(this.lastState);
+        this.mMode = this.lastState;
+        foreach( Enemy_S e in mEnemies ) e.setState( mMode );
     }
 }

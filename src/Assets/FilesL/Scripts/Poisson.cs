@@ -35,9 +35,9 @@ public class Poisson : MonoBehaviour {
 		{
 			ok = true;
 
-			float x1 = xMin +  Random.Range( picX/2, (xMax - xMin - (picX/2)) * 1000f  ) /1000f;
+			float x1 = xMin +  Random.Range( picX/2 * 1000f, (xMax - xMin - (picX/2)) * 1000f  ) /1000f;
 			float x2, y1;
-			float y2 = yMin + Random.Range( picY/2,  (yMax - yMin) * 1000f ) /1000f;
+			float y2 = yMin + Random.Range( picY/2 * 1000f,  (yMax - yMin - (picY/2)) * 1000f ) /1000f;
 			
 			x2 = x1 + picX;
 			y1 = y2 + picY;

@@ -11,13 +11,14 @@ public class ShotgunPlane : MonoBehaviour {
 	private Color mr;
 	private Vector3 lastPos = Vector3.zero;
 	public float hitDist = 0.5f;
-	// Use this for initialization
-	void Start () {
+	// Use this for initialization, each time the plane is shown
+	void OnEnable () {
 			myTransform = transform;
 			lastPos = myTransform.position;
 			
 			mr = GetComponent<MeshRenderer>().material.color;
 			mr.a = 1;
+			StartCoroutine( FadeOut() );
 	}
 	
 	void OnTriggerEnter( Collider c)
@@ -34,8 +35,10 @@ public class ShotgunPlane : MonoBehaviour {
 		while( mr.a > 0)
 		{
 			mr.a -= 0.1f;
+			GetComponent<MeshRenderer>().material.color = mr;
 			yield return new WaitForSeconds( 0.1f );
 		}
+		gameObject.active = false;
 		
 	
 	}

@@ -228,8 +228,8 @@ public class HowToPlay : MonoBehaviour {
                 }
                 GUI.Label(new Rect(Screen.width/2 - Screen.height * 0.5f / 4 * 1 / 2, (Screen.height-GUIShift) * 0.56f, Screen.height/8, Screen.height/8), texts[19],gText);
                 if (currentTime >= innerDuelTimer2 && currentTime < innerDuelTimer2+betweenDuelTimer2){
-                    GUI.Label(new Rect(Screen.width/2 - Screen.height * 0.5f / 4 * 1 / 2 + (Screen.height)/120f, (Screen.height-GUIShift) * 0.56f+3f/80*Screen.height, Screen.height/20, Screen.height/20), timerTexts[(int)(currentTime*10)%10],gText);
-                    GUI.Label(new Rect(Screen.width/2 - Screen.height * 0.5f / 4 * 1 / 2 + (Screen.height)/15f, (Screen.height-GUIShift) * 0.56f+3f/80*Screen.height, Screen.height/20, Screen.height/20), timerTexts[(int)(currentTime*100)%10],gText);
+                    GUI.Label(new Rect(Screen.width/2 - Screen.height * 0.5f / 4 * 1 / 2 + (Screen.height)/120f, (Screen.height-GUIShift) * 0.56f+3f/80*Screen.height, Screen.height/20, Screen.height/20), timerTexts[(int)((currentTime-innerDuelTimer2)*10)%10],gText);
+                    GUI.Label(new Rect(Screen.width/2 - Screen.height * 0.5f / 4 * 1 / 2 + (Screen.height)/15f, (Screen.height-GUIShift) * 0.56f+3f/80*Screen.height, Screen.height/20, Screen.height/20), timerTexts[(int)((currentTime-innerDuelTimer2)*100)%10],gText);
                 } else if (currentTime > innerDuelTimer2+betweenDuelTimer2){
                     GUI.Label(new Rect(Screen.width/2 - Screen.height * 0.5f / 4 * 1 / 2 + (Screen.height)/120f, (Screen.height-GUIShift) * 0.56f+3f/80*Screen.height, Screen.height/20, Screen.height/20), timerTexts[4],gText);
                     GUI.Label(new Rect(Screen.width/2 - Screen.height * 0.5f / 4 * 1 / 2 + (Screen.height)/15f, (Screen.height-GUIShift) * 0.56f+3f/80*Screen.height, Screen.height/20, Screen.height/20), timerTexts[6],gText);
@@ -247,8 +247,8 @@ public class HowToPlay : MonoBehaviour {
                 }
                 GUI.Label(new Rect(Screen.width/2 + Screen.height * 0.5f / 4 * 2 / 2, (Screen.height-GUIShift) * 0.56f, Screen.height/8, Screen.height/8), texts[19],gText);
                 if (currentTime >= innerDuelTimer3 && currentTime < innerDuelTimer3+betweenDuelTimer3){
-                    GUI.Label(new Rect(Screen.width/2 + Screen.height * 0.5f / 4 * 2 / 2 + (Screen.height)/120f, (Screen.height-GUIShift) * 0.56f+3f/80*Screen.height, Screen.height/20, Screen.height/20), timerTexts[(int)(currentTime*10)%10],gText);
-                    GUI.Label(new Rect(Screen.width/2 + Screen.height * 0.5f / 4 * 2 / 2 + (Screen.height)/15f, (Screen.height-GUIShift) * 0.56f+3f/80*Screen.height, Screen.height/20, Screen.height/20), timerTexts[(int)(currentTime*100)%10],gText);
+                    GUI.Label(new Rect(Screen.width/2 + Screen.height * 0.5f / 4 * 2 / 2 + (Screen.height)/120f, (Screen.height-GUIShift) * 0.56f+3f/80*Screen.height, Screen.height/20, Screen.height/20), timerTexts[(int)((currentTime-innerDuelTimer3)*10)%10],gText);
+                    GUI.Label(new Rect(Screen.width/2 + Screen.height * 0.5f / 4 * 2 / 2 + (Screen.height)/15f, (Screen.height-GUIShift) * 0.56f+3f/80*Screen.height, Screen.height/20, Screen.height/20), timerTexts[(int)((currentTime-innerDuelTimer3)*100)%10],gText);
                 } else if (currentTime > innerDuelTimer3+betweenDuelTimer3){
                     GUI.Label(new Rect(Screen.width/2 + Screen.height * 0.5f / 4 * 2 / 2 + (Screen.height)/120f, (Screen.height-GUIShift) * 0.56f+3f/80*Screen.height, Screen.height/20, Screen.height/20), timerTexts[2],gText);
                     GUI.Label(new Rect(Screen.width/2 + Screen.height * 0.5f / 4 * 2 / 2 + (Screen.height)/15f, (Screen.height-GUIShift) * 0.56f+3f/80*Screen.height, Screen.height/20, Screen.height/20), timerTexts[8],gText);
