@@ -423,11 +423,11 @@ public class LevelManager_S : MonoBehaviour {
 		}
 		return false;
 	}
-	public void ApplyDamage( int i )
+	public void ApplyDamage( int damage )
 	{
 		if( armor > 0 )
 		{
-			armor -= i;
+			armor -= damage;
 			if( armor < 0 )
 			{
 				health += armor;
@@ -436,7 +436,7 @@ public class LevelManager_S : MonoBehaviour {
 		}
 		else
 		{
-			health -= i;	
+			health -= damage;	
 		}
 		if( health <= 0 )
 		{

@@ -8,7 +8,7 @@ public class ShotgunPlane : MonoBehaviour {
 	
 	public int dmg;
 	
-	private Color mr;
+	private Color color;
 	private Vector3 lastPos = Vector3.zero;
 	public float hitDist = 0.5f;
 	// Use this for initialization, each time the plane is shown
@@ -16,8 +16,8 @@ public class ShotgunPlane : MonoBehaviour {
 			myTransform = transform;
 			lastPos = myTransform.position;
 			
-			mr = GetComponent<MeshRenderer>().material.color;
-			mr.a = 1;
+			color = GetComponent<MeshRenderer>().material.color;
+			color.a = 1;
 			StartCoroutine( FadeOut() );
 	}
 	
@@ -32,10 +32,10 @@ public class ShotgunPlane : MonoBehaviour {
 	
 	IEnumerator FadeOut() {
 		
-		while( mr.a > 0)
+		while( color.a > 0)
 		{
-			mr.a -= 0.1f;
-			GetComponent<MeshRenderer>().material.color = mr;
+			color.a -= 0.1f;
+			GetComponent<MeshRenderer>().material.color = color;
 			yield return new WaitForSeconds( 0.1f );
 		}
 		gameObject.active = false;

@@ -13,11 +13,11 @@ public class TimeOut : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		float thyme = time - (Time.time - timeSet);
+		float timeLeft = time - (Time.time - timeSet);
 		
-		if( thyme < 1 )
+		if( timeLeft < 1 )
 		{
-			int value = (int)(thyme/.1f);
+			int value = (int)(timeLeft/.1f);
 			
 			if( value % 2 == 1 && r.enabled == false)
 			{
@@ -28,9 +28,9 @@ public class TimeOut : MonoBehaviour {
 				Switch();	
 			}
 		}
-		else if( thyme < 2 )
+		else if( timeLeft < 2 )
 		{
-			int value = (int)((thyme-1)/.2f);
+			int value = (int)((timeLeft-1)/.2f);
 			
 			if( value % 2 == 1 && r.enabled == false)
 			{
