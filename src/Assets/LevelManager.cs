@@ -98,7 +98,7 @@ public class LevelManager : MonoBehaviour {
         ADS_ON = gm.ADS_ON;
         
         soundOn = gm.soundOn;
-        mSoundManager.SoundOff(soundOn);
+        mSoundManager.SetSound(soundOn);
         
         if (ADS_ON)
         {
@@ -442,7 +442,7 @@ public class LevelManager : MonoBehaviour {
 				if (GUI.Button(new Rect(Screen.width - 10 - Screen.width/8, 10, Screen.width/8, Screen.width/8), textures[10], gt)) 
 				{
         			soundOn = !soundOn;
-        			mSoundManager.SoundOff(soundOn);
+        			mSoundManager.SetSound(soundOn);
 		    	}
 			}
 			else
@@ -450,7 +450,7 @@ public class LevelManager : MonoBehaviour {
 				if (GUI.Button(new Rect(Screen.width - 10 - Screen.width/8, 10, Screen.width/8, Screen.width/8), textures[11], gt)) 
 				{
         			soundOn = !soundOn;
-        			mSoundManager.SoundOff(soundOn);
+        			mSoundManager.SetSound(soundOn);
 		    	}
 			}
 			
@@ -507,14 +507,14 @@ public class LevelManager : MonoBehaviour {
 		}
 		
 		
-		float currenTime = Time.time;
-		if(mLastTime > currenTime) return;
+		float timeNow = Time.time;
+		if(mLastTime > timeNow) return;
 		
 		// Calculate time since last call
 		elapsed = Time.deltaTime;
 		
 		// Reset time.
-		mLastTime = currenTime;
+		mLastTime = timeNow;
 		pTime += elapsed;
 		
 		switch(mMode)

@@ -108,7 +108,7 @@ public class LevelManagerNEW : MonoBehaviour {
 		nm = GameObject.FindWithTag("GameManager").GetComponent<GameManager>().GetName();
 		ADS_ON = GameObject.FindWithTag("GameManager").GetComponent<GameManager>().ADS_ON;
 		soundOn = GameObject.FindWithTag("GameManager").GetComponent<GameManager>().soundOn;
-		mSoundManager.SoundOff(soundOn);
+		mSoundManager.SetSound(soundOn);
 
 		if(ADS_ON) {
 			GUIShift = Screen.height / 10;

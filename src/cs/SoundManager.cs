@@ -9,16 +9,16 @@ public class SoundManager : MonoBehaviour {
 		
 	}
 
-	public void Pause(bool x) {
-		if (x == true) {
+	public void Pause(bool paused) {
+		if (paused == true) {
 			AudioListener.pause = true;
 		} else {
 			AudioListener.pause = false;
 		}
 	}
 
-	public void SoundOff(bool x) {
-		if(x == true) {
+	public void SetSound(bool on) {
+		if(on == true) {
 			AudioListener.volume = 1;
 		} else {
 			AudioListener.volume = 0;
