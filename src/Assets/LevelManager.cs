@@ -685,7 +685,7 @@ public class LevelManager : MonoBehaviour {
 		
 		case STATE_LOSE:
 		
-			if(currentTime > 1 && !isPaused && mMode != 2)
+			if(currentTime > 1 && !isPaused && mMode != STATE_PAUSE)
 			{
 				
 				faults = 0;

@@ -132,7 +132,7 @@ public class LevelManagerNEW : MonoBehaviour {
 	void Update () {
 
 		//Updates Time of game
-		if( mMode == 6 || isPaused ){
+		if( mMode == STATE_PAUSE || isPaused ){
 			return;
 		}
 		
