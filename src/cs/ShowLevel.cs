@@ -28,8 +28,8 @@ public class ShowLevel : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if(beginturn) {
-			t_gui1.localEulerAngles = new Vector3(0.0f, (float) euler, 0.0f);
-			t_gui2.localEulerAngles = new Vector3(0.0f, (float) euler, 0.0f);
+			t_gui1.localEulerAngles = new Vector3(0.0f, euler, 0.0f);
+			t_gui2.localEulerAngles = new Vector3(0.0f, euler, 0.0f);
 			euler -= (int) Mathf.Ceil(Mathf.Abs(euler) / 25.0f);
 
 			if(euler == 0) {

@@ -18,7 +18,7 @@ public class HowToPlay : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		int diag = (int)Mathf.Sqrt(Mathf.Pow((float)Screen.height,2)+Mathf.Pow((float)Screen.width,2));
+		int diag = (int)Mathf.Sqrt(Mathf.Pow(Screen.height,2)+Mathf.Pow(Screen.width,2));
 		Debug.Log (diag);
 		guitext.fontSize = diag/48;
 		guitext2.fontSize = diag/45;
@@ -35,13 +35,13 @@ public class HowToPlay : MonoBehaviour {
     }
 	
 	void OnGUI() {
-        if (GUI.Button(new Rect(Screen.width * 0.02f, Screen.height * 0.98f - Screen.height * 0.1f - (float)GUIShift, Screen.width * 0.25f, (float)Screen.height * 0.1f), texts[28],gText)) {
+        if (GUI.Button(new Rect(Screen.width * 0.02f, Screen.height * 0.98f - Screen.height * 0.1f - GUIShift, Screen.width * 0.25f, Screen.height * 0.1f), texts[28],gText)) {
             currentTime = 0;
 			htpStep--;
 			if(htpStep < 0){Application.LoadLevel("splash");}
         }
 
-        if (GUI.Button(new Rect(Screen.width * 0.73f, Screen.height * 0.98f - Screen.height * 0.1f - (float)GUIShift, Screen.width * 0.25f, (float)Screen.height * 0.1f), texts[27],gText)) {
+        if (GUI.Button(new Rect(Screen.width * 0.73f, Screen.height * 0.98f - Screen.height * 0.1f - GUIShift, Screen.width * 0.25f, Screen.height * 0.1f), texts[27],gText)) {
             currentTime = 0;
 			htpStep++;
 			if(htpStep == 10){Application.LoadLevel("splash");}
@@ -49,7 +49,7 @@ public class HowToPlay : MonoBehaviour {
         
 		switch (htpStep){
         case 0:
-                GUI.Label(new Rect(Screen.width * 0.1f, (float)(Screen.height / 2 - GUIShift), Screen.width * 0.8f, Screen.height / 2),"Western Gun is a dueling game where the player must win one-on-one gunfights " +
+                GUI.Label(new Rect(Screen.width * 0.1f, Screen.height / 2 - GUIShift, Screen.width * 0.8f, Screen.height / 2),"Western Gun is a dueling game where the player must win one-on-one gunfights " +
                     "against an endless number of opponents.",guitext);
                 break;
 		case 1:
@@ -255,10 +255,10 @@ public class HowToPlay : MonoBehaviour {
                 }
                 break;
 		case 8:
-                GUI.Label(new Rect(Screen.width * 0.1f, (float)(Screen.height / 2 - GUIShift), Screen.width * 0.8f, Screen.height/2), "If you need to pause the game, touch the Menu or Back button on your android phone.",guitext);
+                GUI.Label(new Rect(Screen.width * 0.1f, Screen.height / 2 - GUIShift, Screen.width * 0.8f, Screen.height/2), "If you need to pause the game, touch the Menu or Back button on your android phone.",guitext);
 			break;
 		case 9:
-                GUI.Label(new Rect(Screen.width * 0.1f, (float)(Screen.height / 2 - GUIShift), Screen.width * 0.8f, Screen.height/2), "Y' all set, deputy? Time to Win!",guitext);
+                GUI.Label(new Rect(Screen.width * 0.1f, Screen.height / 2 - GUIShift, Screen.width * 0.8f, Screen.height/2), "Y' all set, deputy? Time to Win!",guitext);
 			break;
 		}
 	}
