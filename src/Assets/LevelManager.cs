@@ -538,14 +538,7 @@ public class LevelManager : MonoBehaviour {
 				mSoundManager.PlayAmbient();
 				audioPlayed = true;
 			}
-			bool check = true;
-			
-			if(!en.HasReachedPosition())
-			{
-				check = false;
-			}
-			
-			if(check)
+			if(en.HasReachedPosition())
 			{
 				setState(STATE_HIGHNOON);
 				break;
@@ -855,22 +848,22 @@ public class LevelManager : MonoBehaviour {
 		float low = 1 * (Mathf.Pow(0.91f,(level-1)));
 		float high = 1 * Mathf.Pow(0.91f, (level));
 		
-		fireTimeTotal = (float)Random.Range(low*10, high*10)/10.0f;
+		fireTimeTotal = Random.Range(low*10, high*10)/10.0f;
 		Debug.Log((int)(fireTimeTotal*100));
-		float tt1 = (float)Random.Range(0, (int)(fireTimeTotal*100))/100.0f; 
-		float tt2 = (float)Random.Range((int)(tt1*100), (int)(fireTimeTotal*100))/100.0f;
+		float tt1 = Random.Range(0, (int)(fireTimeTotal*100))/100.0f; 
+		float tt2 = Random.Range((int)(tt1*100), (int)(fireTimeTotal*100))/100.0f;
 		
 		if(level < 6)
 		{
-			waitTime = (float)Random.Range(50, 500)/100.0f;	
+			waitTime = Random.Range(50, 500)/100.0f;	
 		}
 		else if(level < 11)
 		{
-			waitTime = (float)Random.Range(((level/2)*50), (level*100))/100.0f;
+			waitTime = Random.Range(((level/2)*50), (level*100))/100.0f;
 		}
 		else
 		{
-			waitTime = (float)Random.Range(300, 1000)/100.0f;
+			waitTime = Random.Range(300, 1000)/100.0f;
 		}
 		
 		int s = Random.Range(0,2);
